@@ -31,7 +31,25 @@ internal class Program
 
         builder.Services.AddCors();
 
+        // DbInitializer's "Password" has no digit and no symbol.
+        builder.Services.AddIdentityCore<User>(opt =>
+            {
+                opt.Password.RequireDigit = false;
+                opt.Password.RequireNonAlphanumeric = false;
+            })
+            .AddRoles<Role>()
+            .AddEntityFrameworkStores<StoreContext>();
+
         var app = builder.Build();
+
+        // Creates the schema with StoreContext's seed, then the seed users.
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<StoreContext>();
+            var userManager = scope.ServiceProvider.GetRequiredService<UserManager<User>>();
+            context.Database.EnsureCreated();
+            DbInitializer.Initialize(context, userManager).GetAwaiter().GetResult();
+        }
 
         //// Configure the HTTP request pipeline.
         if (app.Environment.IsDevelopment())
