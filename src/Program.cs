@@ -42,6 +42,8 @@ internal class Program
 
         var app = builder.Build();
 
+        app.UseMiddlewareClassTemplate();
+
         // Creates the schema with StoreContext's seed, then the seed users.
         using (var scope = app.Services.CreateScope())
         {

@@ -57,6 +57,7 @@ namespace webAPI.Tests
             using var app = new TestApp();
             var response = await app.CreateClient().GetAsync("/swagger/v1/swagger.json");
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("/api/Basket", await response.Content.ReadAsStringAsync());
         }
     }
 }
