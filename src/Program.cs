@@ -31,7 +31,7 @@ internal class Program
 
         builder.Services.AddCors();
 
-        // DbInitializer's "Password" has no digit and no symbol.
+        // The seed users' password ("SeedPassword", "Password" in appsettings.json) has no digit and no symbol.
         builder.Services.AddIdentityCore<User>(opt =>
             {
                 opt.Password.RequireDigit = false;
@@ -50,7 +50,7 @@ internal class Program
             var context = scope.ServiceProvider.GetRequiredService<StoreContext>();
             var userManager = scope.ServiceProvider.GetRequiredService<UserManager<User>>();
             context.Database.EnsureCreated();
-            DbInitializer.Initialize(context, userManager).GetAwaiter().GetResult();
+            DbInitializer.Initialize(context, userManager, app.Configuration["SeedPassword"]).GetAwaiter().GetResult();
         }
 
         //// Configure the HTTP request pipeline.

@@ -8,9 +8,9 @@ namespace webAPI.Data
     {
         /// <summary>
         /// Seeds a member and an admin only when no user exists, so repeated runs add nothing. Role
-        /// names must match those seeded in StoreContext.
+        /// names must match those seeded in StoreContext; both users get the password given.
         /// </summary>
-        public static async Task Initialize(StoreContext context, UserManager<User> userManager)
+        public static async Task Initialize(StoreContext context, UserManager<User> userManager, string password)
         {
             if (!userManager.Users.Any())
             {
@@ -20,7 +20,7 @@ namespace webAPI.Data
                     Email = "user@test.com"
                 };
 
-                await userManager.CreateAsync(user, "Password");
+                await userManager.CreateAsync(user, password);
                 await userManager.AddToRoleAsync(user, "Member");
 
                 var admin = new User
@@ -29,7 +29,7 @@ namespace webAPI.Data
                     Email = "admin@test.com"
                 };
 
-                await userManager.CreateAsync(admin, "Password");
+                await userManager.CreateAsync(admin, password);
                 await userManager.AddToRolesAsync(admin, new[] { "Member", "Admin" });
             }
 

@@ -1,4 +1,5 @@
 using System.Net;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.Extensions.DependencyInjection;
 using webAPI.Data;
@@ -33,6 +34,16 @@ namespace webAPI.Tests
             using (var scope = second.Services.CreateScope())
             {
                 Assert.Equal(2, scope.ServiceProvider.GetRequiredService<StoreContext>().Users.Count());
+            }
+
+            // A deployment sets its own seed password in place of the default.
+            using var deployed = new TestApp();
+            using (var scope = deployed.WithWebHostBuilder(b => b.UseSetting("SeedPassword", "Deployed")).Services.CreateScope())
+            {
+                var userManager = scope.ServiceProvider.GetRequiredService<UserManager<User>>();
+                var admin = await userManager.FindByNameAsync("admin");
+                Assert.True(await userManager.CheckPasswordAsync(admin, "Deployed"));
+                Assert.False(await userManager.CheckPasswordAsync(admin, "Password"));
             }
         }
 
