@@ -42,7 +42,7 @@ internal class Program
 
         var app = builder.Build();
 
-        app.UseMiddlewareClassTemplate();
+        app.UseExceptionMiddleware();
 
         // Creates the schema with StoreContext's seed, then the seed users.
         using (var scope = app.Services.CreateScope())

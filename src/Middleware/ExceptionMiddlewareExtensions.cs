@@ -6,7 +6,7 @@ namespace webAPI.Middleware
         /// Adds ExceptionMiddleware. It only catches exceptions from components registered after
         /// it.
         /// </summary>
-        public static IApplicationBuilder UseMiddlewareClassTemplate(this IApplicationBuilder builder)
+        public static IApplicationBuilder UseExceptionMiddleware(this IApplicationBuilder builder)
         {
             return builder.UseMiddleware<ExceptionMiddleware>();
         }
