@@ -36,12 +36,12 @@ namespace webAPI.Middleware
                 Console.WriteLine("RUPEE");
                 _logger.LogError(ex, ex.Message);
                 context.Response.ContentType = "application/json";
-                context.Response.StatusCode = (int)StatusCodes.Status500InternalServerError;
+                context.Response.StatusCode = StatusCodes.Status500InternalServerError;
 
                 var response = new ProblemDetails
                 {
                     Status = (int)HttpStatusCode.InternalServerError,
-                    Detail = _env.IsDevelopment() ? ex.StackTrace?.ToString() : null,
+                    Detail = _env.IsDevelopment() ? ex.StackTrace : null,
                     Title = ex.Message
                 };
 
