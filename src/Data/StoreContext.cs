@@ -21,9 +21,8 @@ namespace webAPI.Data
         }
 
         /// <summary>
-        /// Category ids used by the product seed below. Each must equal a ProductCategoryId seeded
-        /// in OnModelCreating, e.g. MODULESID 4 is "Module". Renumbering one without the other puts
-        /// products in the wrong category.
+        /// Category ids used by both the category seed and the product seed below, e.g. MODULESID
+        /// 4 is "Module".
         /// </summary>
         public const int PANELID = 1;
         public const int RACKOPTIONSID = 2;
@@ -66,14 +65,14 @@ namespace webAPI.Data
                 new UserXKPanel { Id = 1, Name = "X-keys Panel 1", Description = "X-keys Panel 1 Description", ImageUrl = "../images/XK-24 background.png", LastEdited = "9/2/2022" },
                 new UserXKPanel { Id = 2, Name = "X-keys Panel 2", Description = "X-keys Panel 2 Description", ImageUrl = "../images/XK-80 background.png", LastEdited = "9/2/2022" }
                 );
-            // Ids 1 to 5 mirror the constants PANELID through RACKMOUNTSID. The product seed below
+            // Ids 1 to 5 come from the constants PANELID through RACKMOUNTSID. The product seed below
             // refers to categories only through those constants.
             builder.Entity<ProductCategory>().HasData(
-              new ProductCategory { ProductCategoryId = 1, CategoryName = "Panel" },
-              new ProductCategory { ProductCategoryId = 2, CategoryName = "Rack Option" },
-              new ProductCategory { ProductCategoryId = 3, CategoryName = "Spacer" },
-              new ProductCategory { ProductCategoryId = 4, CategoryName = "Module" },
-              new ProductCategory { ProductCategoryId = 5, CategoryName = "Rack Mount" });
+              new ProductCategory { ProductCategoryId = PANELID, CategoryName = "Panel" },
+              new ProductCategory { ProductCategoryId = RACKOPTIONSID, CategoryName = "Rack Option" },
+              new ProductCategory { ProductCategoryId = SPACERSID, CategoryName = "Spacer" },
+              new ProductCategory { ProductCategoryId = MODULESID, CategoryName = "Module" },
+              new ProductCategory { ProductCategoryId = RACKMOUNTSID, CategoryName = "Rack Mount" });
 
             // Product ids 1 to 45 are fixed keys that basket items reference by ProductId. HasData
             // needs them explicit, and changing an id in a later migration deletes and reinserts

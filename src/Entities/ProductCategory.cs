@@ -5,7 +5,7 @@ namespace webAPI.Entities
     public class ProductCategory
     {
         /// <summary>
-        /// Seeded ids 1 to 5 must match the category constants in StoreContext.
+        /// Seeded ids 1 to 5 are the category constants in StoreContext.
         /// </summary>
         [Key]
         public int ProductCategoryId { get; set; }
